@@ -1,0 +1,283 @@
+namespace GenerateDataBaseLibrary
+{
+    using System;
+    using System.Data.SqlClient;
+    using System.Data;
+    using System.Text;
+    using System.Diagnostics.CodeAnalysis;
+    using System.Diagnostics;
+
+
+    /// <summary>
+    /// Defines methods allowing to map an ADO.Net dataset object into a database
+    /// </summary>
+    public class DataSetToDataBaseMapper : DataSetToDataBaseMapperBase
+    {
+        
+        private string databaseName;
+        /// <summary>
+        /// The name of the SQL Server connection
+        /// </summary>
+        public override string DataBaseName 
+        {
+            get { return databaseName;}
+            protected set { databaseName = value; }
+        }
+
+        private string serverName;
+        /// <summary>
+        /// The name of the SQL Server
+        /// </summary>
+        public override string ServerName 
+        {
+            get { return  serverName;}
+            protected set { serverName = value; }
+        }
+
+        /// <summary>
+        /// Instanciating a new  DataSetToDataBase Mapper object
+        /// </summary>
+        public DataSetToDataBaseMapper() {}
+
+        StringBuilder requestBuilder;
+        SqlConnection connection;
+        SqlCommand command;
+
+        /// <summary>
+        /// Initializing an SqlConnection 
+        /// </summary>
+        /// <param name="servername">The SQL Server name or instance name where to build the data base</param>
+        /// <param name="databasename"> The name of the SQL Server Database name</param>
+        /// <param name="credentials">Sql credential if any</param>
+        public DataSetToDataBaseMapper(string servername, string databasename, SqlCredentials credentials = null)
+        {
+            // Created first, because the finally block below appends to it.
+            requestBuilder = new StringBuilder();
+            this.DataBaseName = databasename;
+            this.ServerName = servername;
+            Credentials = credentials;
+
+            // Because this class is designed to support possible extension outside its base implementation,
+            // we need to put in here the credential configuration.
+            
+            connection = this.GetConnection(credentials);
+            
+            // Checks whether a database exists with the same name provided
+            String askDataBaseSql = String.Format("USE [master]  IF OBJECT_ID(N'[{0}]',N'U') IS NULL CREATE DATABASE [{1}] ", EscapeLiteral(EscapeName(this.DataBaseName)), EscapeName(this.DataBaseName));
+                           
+            Debug.Print(askDataBaseSql); 
+                        
+            //try-finally block is needed under a context where exception are likely to be thrown
+            try
+            {
+                // A SqlException from opening or running the statement is caught below and not
+                // raised further, so construction completes without the database existing.
+                connection.Open();
+
+                command = new SqlCommand(askDataBaseSql, connection);
+                var rowaffected = command.ExecuteNonQuery();
+            }
+            catch (SqlException sqlException)
+            {
+                string mesage = sqlException.Message;  
+            }
+            finally
+            {
+                // Runs whether or not creation succeeded, so every later script starts with USE of
+                // the target database.
+                connection.Close();
+                requestBuilder.AppendLine(string.Format("USE [{0}] \n", EscapeName(DataBaseName)));                
+            }
+        }
+
+        /// <summary>
+        /// Save as query script
+        /// </summary>
+        /// <param name="dataset">the data to convert</param>
+        /// <returns>true if the query is successfully saved</returns>
+        public override bool  SaveTextQuery(DataSet dataset)
+        {
+            // Builds the script into the shared builder; the result is not written anywhere and
+            // the method returns true.
+            var query = this.BuildRequestFromDataSet(dataset);
+            return true;
+        }
+
+        /// <summary>
+        /// Method in charge of data bridging an ado.net dataSet if to sql server database
+        /// </summary>
+        /// <param name="dataset"> the data source</param>
+        /// <returns>a boolean value depending on whether the task success or failed</returns>
+        public override bool GenerateFrom(DataSet dataset)
+        {
+            bool result = false;
+            var query = this.BuildRequestFromDataSet(dataset);
+            // A new connection is taken each call; with the flag already set no prompt or file
+            // read happens again.
+            connection =  GetConnection(Credentials);
+            
+
+            Debug.Print(query + "\n\n\n\n");
+            // Only SqlException is caught and reported as false; other exceptions leave the method
+            // after the connection is closed.
+            try
+            {
+                // The whole script, including DROP, CREATE and ALTER statements, runs as a single
+                // batch.
+                SqlCommand  command = new SqlCommand(query, connection);
+                connection.Open();
+                var rows = command.ExecuteNonQuery();
+                Debug.Print("Data structure has been successfully mapped");
+                result = true;
+            }
+            catch(SqlException e)
+            {
+                Console.WriteLine(e.Message);
+                result = false;
+            }
+            finally
+            {
+                connection.Close();
+            }
+            return result;
+        }
+
+        /// <summary>
+        /// Builds the DDL Sql request from a dataSet instance
+        /// </summary>
+        /// <param name="dataset">The dataset to map</param>
+        /// <returns>Sql request as string </returns>
+        protected string BuildRequestFromDataSet(DataSet dataset)
+        {
+            // Creates data base tables
+            CreateTables(dataset);
+
+            // Creates Sql constraint links
+            CreateRelations(dataset);
+
+            Debug.Print(requestBuilder.ToString());
+            // The builder is never cleared, so every call appends to the text of earlier calls and
+            // the returned script grows each time.
+            return requestBuilder.ToString();
+        }
+
+        /// <summary>
+        /// Create SQL Server tables from a dataset instance
+        /// </summary>
+        /// <param name="dataset">The data source</param>
+        private void CreateTables(DataSet dataset)
+        {
+
+           requestBuilder.AppendLine(string.Format("USE [{0}]\n", EscapeName(DataBaseName)));
+                       
+           foreach (DataTable dataTable in dataset.Tables)
+                {
+                   // Drops any table of the same name first, so its existing rows are lost when
+                   // the script runs.
+                   requestBuilder.Append(string.Format("IF OBJECT_ID (N'[{0}]', N'U') IS NOT NULL\nDROP TABLE [{1}]\n" +
+                                                    "--Create the table [{1}]\nCREATE TABLE [{1}]\n(\n", EscapeLiteral(EscapeName(dataTable.TableName)), EscapeName(dataTable.TableName)));
+
+                        int i = 0;
+                        foreach(DataColumn dataColumn in dataTable.Columns)
+                        {
+                            if (i < dataTable.Columns.Count) 
+                                requestBuilder.AppendLine(string.Format("\t[{0}] {1} ,\n", EscapeName(dataColumn.ColumnName), DataTypeMappertHelper(dataColumn.DataType.Name)));
+                            else
+                                requestBuilder.AppendLine(string.Format("\t[{0}] {1} \n", EscapeName(dataColumn.ColumnName), DataTypeMappertHelper(dataColumn.DataType.Name)));
+                            
+                        }
+                    // The first column of each table becomes the primary key, whatever
+                    // DataTable.PrimaryKey says; a table with no columns throws here.
+                    requestBuilder.AppendLine(string.Format("\tPRIMARY KEY([{0}]) ", EscapeName(dataTable.Columns[0].ColumnName)));
+                    requestBuilder.AppendLine(")\n");   
+                }
+        }
+
+        /// <summary>
+        /// Create sql constraint based on available data in the given dataset
+        /// </summary>
+        /// <param name="dataset">The data source</param>
+        private void CreateRelations(DataSet dataset)
+        {
+            foreach (DataRelation re in dataset.Relations)
+            {
+                 requestBuilder.AppendLine(string.Format("ALTER TABLE [{0}] ADD CONSTRAINT ", EscapeName(re.ChildTable.TableName)));
+                 // The constraint name is built from the child column name only, so two relations
+                 // on columns of the same name produce the same constraint name.
+                 requestBuilder.AppendLine(string.Format(" [FK_{0}] ", EscapeName(re.ChildKeyConstraint.Columns[0].ColumnName)));
+                 requestBuilder.AppendLine(string.Format(" FOREIGN KEY ([{0}]) ", EscapeName(re.ChildKeyConstraint.Columns[0].ColumnName)));
+                 // Only the first column of each key is used, so multi-column keys map to a
+                 // single-column foreign key.
+                 requestBuilder.AppendLine(string.Format(" REFERENCES [{0}] ([{1}]) ", EscapeName(re.ParentTable.TableName), EscapeName(re.ParentKeyConstraint.Columns[0].ToString())));
+
+            }
+        }
+
+        /// <summary>
+        /// Mapping theclr data type with SQL data types
+        /// </summary>
+        /// <param name="clrdatatype">The clr data type</param>
+        /// <returns>The matching sql data type, or an empty string when unknown</returns>
+        protected string DataTypeMappertHelper(string clrdatatype)
+        {
+            string sqldatatype = string.Empty;
+            switch (clrdatatype)
+            {
+                case "Binary": sqldatatype = "binary";
+                    break;
+                case "Boolean": sqldatatype = "bit";
+                    break;
+                case "Byte": sqldatatype = "tinyint";
+                    break;
+                case "DateTime": sqldatatype = "datetime";
+                    break;
+                case "Decimal": sqldatatype = "decimal";
+                    break;
+                case "Double": sqldatatype = "float";
+                    break;
+                case "Object": sqldatatype = "varbinary";
+                    break;
+                case "Guid": sqldatatype = "uniqueidentifier";
+                    break;
+                case "Int16": sqldatatype = "smallint";
+                    break;
+                case "Int32": sqldatatype = "int";
+                    break;
+                case "Int64": sqldatatype = "bigint";
+                    break;
+                case "Money": sqldatatype = "money";
+                    break;
+                case "Single": sqldatatype = "real";
+                    break;
+                case "String": sqldatatype = "nvarchar";
+                    break;
+                case "Xml": sqldatatype = "xml";
+                    break;
+                default: return sqldatatype;
+            }
+            return sqldatatype;
+        }
+
+        /// <summary>
+        /// Escapes a name placed between square brackets
+        /// </summary>
+        /// <param name="name">The sql object name</param>
+        /// <returns>The escaped name</returns>
+        private static string EscapeName(string name)
+        {
+            // Doubles closing brackets so a name stays inside [ ]; e.g. "a]b" becomes "a]]b".
+            return name == null ? null : name.Replace("]", "]]");
+        }
+
+        /// <summary>
+        /// Escapes a value placed inside a quoted sql literal
+        /// </summary>
+        /// <param name="value">The literal content</param>
+        /// <returns>The escaped value</returns>
+        private static string EscapeLiteral(string value)
+        {
+            // Doubles single quotes so a value stays inside ' '; e.g. "o'k" becomes "o''k".
+            return value == null ? null : value.Replace("'", "''");
+        }
+    }
+}

@@ -1,0 +1,66 @@
+namespace GenerateDataBaseLibrary
+{
+    using System.Configuration;
+
+    /// <summary>
+    /// Element allowing to store sql credential's informations
+    /// </summary>
+    public class SqlCredentialElement : ConfigurationElement
+    {
+        /// <summary>
+        /// Never assigned, so every instance returns 0 as its hash code.
+        /// </summary>
+        private int hash;
+
+        /// <summary>
+        /// Provides a hash code for storing this element 
+        /// </summary>
+        public override int GetHashCode()
+        {
+            // Used as the collection key, so all elements share the same key.
+            return this.hash;
+        }
+
+        /// <summary>
+        /// User name elements
+        /// </summary>
+        [ConfigurationProperty("username", DefaultValue="sa", IsRequired=true)]
+        public string UserName
+        {
+            get
+            { var credential = (string) this["username"];
+              return credential;
+            }
+
+            set { this["username"] = value; }
+        }
+
+        /// <summary>
+        /// Password Element
+        /// </summary>
+        [ConfigurationProperty("password", DefaultValue="")]
+        public string Password
+        {
+            get { var credential  = (string) this["password"];
+                  return credential;
+            }
+
+            set { this["password"] = value; }
+        }
+
+        /// <summary>
+        /// File strorag location
+        /// </summary>
+        [ConfigurationProperty("filestorage", DefaultValue = "")]
+        public string FileStorageLocation
+        {
+            get
+            {
+                var storage = (string)this["filestorage"];
+                return storage;
+            }
+
+            set { this["filestorage"] = value; }
+        }
+    }
+}

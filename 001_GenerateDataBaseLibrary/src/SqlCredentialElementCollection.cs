@@ -1,0 +1,40 @@
+namespace GenerateDataBaseLibrary
+{
+    using System.Configuration;
+
+    /// <summary>
+    /// Elements are keyed by GetHashCode, which is 0 for every element, so the collection treats
+    /// any two as having the same key.
+    /// </summary>
+    [ConfigurationCollection(typeof(SqlCredentialElement))]
+    public class SqlCredentialElementCollection : ConfigurationElementCollection
+    {
+        /// <summary>
+        /// Element indexer
+        /// </summary>
+        /// <param name="index">the position of the element</param>
+        /// <returns>the element at the given position</returns>
+        public SqlCredentialElement this[int index]
+        {
+            get { return (SqlCredentialElement)BaseGet(index); }
+            set
+            {
+                // Replaces the element at the index when one is there; otherwise the new one is
+                // added at that position.
+                if (BaseGet(index) != null)
+                    BaseRemoveAt(index);
+                BaseAdd(index, value);
+            }
+        }
+
+        protected override object GetElementKey(ConfigurationElement element)
+        {
+            return (element as SqlCredentialElement).GetHashCode();
+        }
+
+        protected override ConfigurationElement CreateNewElement()
+        {
+            return new SqlCredentialElement();
+        }
+    }
+}
