@@ -60,6 +60,17 @@ namespace GenerateDataBaseLibrary
             set { this.credentials = value; }
         }
 
+        private SaveQueryTo saveQueryTo;
+
+        /// <summary>
+        /// Where SaveTextQuery saves the script; TextFile by default
+        /// </summary>
+        public SaveQueryTo SaveQueryTo
+        {
+            get { return this.saveQueryTo; }
+            set { this.saveQueryTo = value; }
+        }
+
         /// <summary>
         /// Retrieves the user name and password sql credentials from a store
         /// </summary>

@@ -6,6 +6,8 @@ namespace GenerateDataBaseLibrary
     using System.Text;
     using System.Diagnostics.CodeAnalysis;
     using System.Diagnostics;
+    using System.IO;
+    using System.Windows.Forms;
 
 
     /// <summary>
@@ -51,7 +53,7 @@ namespace GenerateDataBaseLibrary
         /// <param name="credentials">Sql credential if any</param>
         public DataSetToDataBaseMapper(string servername, string databasename, SqlCredentials credentials = null)
         {
-            // Created first, because the finally block below appends to it.
+            // Each build empties and refills it.
             requestBuilder = new StringBuilder();
             this.DataBaseName = databasename;
             this.ServerName = servername;
@@ -83,10 +85,7 @@ namespace GenerateDataBaseLibrary
             }
             finally
             {
-                // Runs whether or not creation succeeded, so every later script starts with USE of
-                // the target database.
                 connection.Close();
-                requestBuilder.AppendLine(string.Format("USE [{0}] \n", EscapeName(DataBaseName)));                
             }
         }
 
@@ -97,10 +96,32 @@ namespace GenerateDataBaseLibrary
         /// <returns>true if the query is successfully saved</returns>
         public override bool  SaveTextQuery(DataSet dataset)
         {
-            // Builds the script into the shared builder; the result is not written anywhere and
-            // the method returns true.
             var query = this.BuildRequestFromDataSet(dataset);
-            return true;
+            try
+            {
+                switch (SaveQueryTo)
+                {
+                    case SaveQueryTo.SqlFile:
+                        using (var dialog = new SaveFileDialog { Filter = "SQL files (*.sql)|*.sql" })
+                        {
+                            if (dialog.ShowDialog() != DialogResult.OK)
+                                return false;
+                            File.WriteAllText(dialog.FileName, query);
+                        }
+                        break;
+                    case SaveQueryTo.ClipBoard:
+                        Clipboard.SetText(query);
+                        break;
+                    default:
+                        File.WriteAllText(DataBaseName + ".txt", query);
+                        break;
+                }
+                return true;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
 
         /// <summary>
@@ -149,6 +170,9 @@ namespace GenerateDataBaseLibrary
         /// <returns>Sql request as string </returns>
         protected string BuildRequestFromDataSet(DataSet dataset)
         {
+            // Each build starts afresh: the script holds the USE line and this dataset's statements once.
+            requestBuilder.Clear();
+
             // Creates data base tables
             CreateTables(dataset);
 
@@ -156,8 +180,6 @@ namespace GenerateDataBaseLibrary
             CreateRelations(dataset);
 
             Debug.Print(requestBuilder.ToString());
-            // The builder is never cleared, so every call appends to the text of earlier calls and
-            // the returned script grows each time.
             return requestBuilder.ToString();
         }
 

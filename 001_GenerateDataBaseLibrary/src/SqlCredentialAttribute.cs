@@ -6,7 +6,7 @@ namespace GenerateDataBaseLibrary
     /// Defines Sql Credential attribute
     /// </summary>
     [AttributeUsage(AttributeTargets.Class, Inherited =true,AllowMultiple =false)]
-    sealed class SqlCredentialAttribute : Attribute
+    public sealed class SqlCredentialAttribute : Attribute
     {
         private CredentialMode credentialMode;
         private CredentialSource credentialSource;

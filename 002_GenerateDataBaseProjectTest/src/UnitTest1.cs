@@ -6,13 +6,17 @@ namespace GenerateDataBaseProjectTest
         [Microsoft.VisualStudio.TestTools.UnitTesting.TestMethod]
         public void TestMethod1()
         {
-            var mapper = new GenerateDataBaseLibrary.DataSetToDataBaseMapper("VALREVAN", "DataBase", new GenerateDataBaseLibrary.SqlCredentials());
+            string log = StandIn.LogOf(() =>
+            {
+            var mapper = new GenerateDataBaseLibrary.DataSetToDataBaseMapper(StandIn.Server, "DataBase", new GenerateDataBaseLibrary.SqlCredentials());
             DataSet1 dataSet = new DataSet1();
-            // Needs a reachable SQL Server; this test makes a real database, so running it changes
-            // the server's state.
-            mapper.GenerateFrom(dataSet);
-            // There's no assertion, so the test passes whenever GenerateFrom throws nothing.
-            System.Diagnostics.Debug.Print("Ok the data base is created");
+            // Runs against the SQL Server stand-in that stubs/run starts, which logs what it receives.
+            Microsoft.VisualStudio.TestTools.UnitTesting.Assert.IsTrue(mapper.GenerateFrom(dataSet));
+            });
+            StandIn.AssertInOrder(log, "LOGIN integrated", "USE [master]", "CREATE DATABASE [DataBase]",
+                "BATCH USE [DataBase]", "CREATE TABLE [Customer]", "PRIMARY KEY([CustomerId])",
+                "CREATE TABLE [Order]", "PRIMARY KEY([OrderId])",
+                "ALTER TABLE [Order] ADD CONSTRAINT", "FOREIGN KEY ([CustomerId])", "REFERENCES [Customer] ([CustomerId])");
         }
     }
 }
