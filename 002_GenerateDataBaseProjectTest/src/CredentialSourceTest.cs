@@ -8,6 +8,9 @@ namespace GenerateDataBaseProjectTest
     [SqlCredential(CredentialMode.SqlSever, CredentialSource.ConfigFile)]
     public class ConfigFileCredentials : SqlCredentials { }
 
+    [SqlCredential(CredentialMode.SqlSever, CredentialSource.ConfigFile, ConfigurationFilePath = "")]
+    public class EmptyConfigFileCredentials : SqlCredentials { }
+
     [SqlCredential(CredentialMode.SqlSever, CredentialSource.WindowPrompt)]
     public class PromptCredentials : SqlCredentials { }
 
@@ -59,8 +62,10 @@ namespace GenerateDataBaseProjectTest
         }
 
         [TestMethod]
-        public void StorageFileWithAnEmptyPathRaisesSqlCredentialException()
+        public void EmptyPathsRaiseSqlCredentialException()
         {
+            Assert.ThrowsException<SqlCredentialException>(() =>
+                new DataSetToDataBaseMapper(StandIn.Server, "Configured", new EmptyConfigFileCredentials()));
             StandIn.WhenOpened<FileStorageForm>(form => form.Close());
             Assert.ThrowsException<SqlCredentialException>(() =>
                 new DataSetToDataBaseMapper(StandIn.Server, "Stored", new StorageFileCredentials()));
