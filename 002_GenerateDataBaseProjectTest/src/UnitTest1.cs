@@ -8,10 +8,10 @@ namespace GenerateDataBaseProjectTest
         {
             string log = StandIn.LogOf(() =>
             {
-            var mapper = new GenerateDataBaseLibrary.DataSetToDataBaseMapper(StandIn.Server, "DataBase", new GenerateDataBaseLibrary.SqlCredentials());
-            DataSet1 dataSet = new DataSet1();
-            // Runs against the SQL Server stand-in that stubs/run starts, which logs what it receives.
-            Microsoft.VisualStudio.TestTools.UnitTesting.Assert.IsTrue(mapper.GenerateFrom(dataSet));
+                var mapper = new GenerateDataBaseLibrary.DataSetToDataBaseMapper(StandIn.Server, "DataBase", new GenerateDataBaseLibrary.SqlCredentials());
+                DataSet1 dataSet = new DataSet1();
+                // Runs against the SQL Server stand-in that stubs/run starts, which logs what it receives.
+                Microsoft.VisualStudio.TestTools.UnitTesting.Assert.IsTrue(mapper.GenerateFrom(dataSet));
             });
             StandIn.AssertInOrder(log, "LOGIN integrated", "USE [master]", "CREATE DATABASE [DataBase]",
                 "BATCH USE [DataBase]", "CREATE TABLE [Customer]", "PRIMARY KEY([CustomerId])",
