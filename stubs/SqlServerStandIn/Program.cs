@@ -74,10 +74,11 @@ namespace SqlServerStandIn
                 return true;
             }
             string user = Field(login, 40);
+            int offset = BitConverter.ToUInt16(login, 44);
             byte[] password = new byte[BitConverter.ToUInt16(login, 46) * 2];
             for (int i = 0; i < password.Length; i++)
             {
-                int b = login[BitConverter.ToUInt16(login, 44) + i] ^ 0xA5;
+                int b = login[offset + i] ^ 0xA5;
                 password[i] = (byte)((b << 4) | (b >> 4));
             }
             string expected;
