@@ -84,7 +84,8 @@ namespace GenerateDataBaseLibrary
             {
                 using (var sr = new StreamReader(fs))
                 {
-                    string buffer = sr.ReadToEnd();
+                    // Trimmed, so the line end that an editor saves after the password is not part of it.
+                    string buffer = sr.ReadToEnd().Trim();
                     sr.Close();
 
                     //The array of element representing the sql connection credentials
@@ -144,9 +145,7 @@ namespace GenerateDataBaseLibrary
                                     form.ShowDialog();
                                 }
                                 flag = true;
-                                // The user name and password are placed between single quotes in
-                                // the connection string.
-                                return new SqlConnection(string.Format("Data Source={0};Initial Catalog=master;Integrated Security=false;User ID='{1}';Password='{2}'", ServerName, credentials.UserName, credentials.Password));
+                                return new SqlConnection(SqlLoginConnectionString(credentials));
 
                             case CredentialSource.ConfigFile:
                                 if (!flag)
@@ -165,15 +164,18 @@ namespace GenerateDataBaseLibrary
 
                                     //Retrieving the configuration section credentials
                                     var credentialSection = LoadConfiguration<SqlCredentialSection>("credentialsection");
-                                    credentials.UserName = credentialSection.SqlCredential.UserName;
-                                    credentials.Password = credentialSection.SqlCredential.Password;
+                                    if (credentialSection != null)
+                                    {
+                                        credentials.UserName = credentialSection.SqlCredential.UserName;
+                                        credentials.Password = credentialSection.SqlCredential.Password;
+                                    }
 
                                     // Runs after the section above and, when a "sqlcredential"
                                     // section exists, overwrites the values just read.
                                     var configuation = SetCredentialsFromConfigFile(credentials);
                                 }
                                 flag = true;
-                                return new SqlConnection(string.Format("Data Source={0};Initial Catalog=master;Integrated Security=false;User ID='{1}';Password='{2}'", ServerName, credentials.UserName, credentials.Password));
+                                return new SqlConnection(SqlLoginConnectionString(credentials));
 
                             case CredentialSource.StorageFile:
                                 if (!flag)
@@ -214,7 +216,7 @@ namespace GenerateDataBaseLibrary
                                     RetrieveCredentialsFromFile(sqAttr.FileStorage, sqAttr.Separator);
                                 }
                                 flag = true;
-                                return new SqlConnection(string.Format("Data Source={0};Initial Catalog=master;Integrated Security=false;User ID='{1}';Password='{2}'", ServerName, credentials.UserName, credentials.Password));
+                                return new SqlConnection(SqlLoginConnectionString(credentials));
                             default:
                                 // For an unlisted source these values are set and the method then
                                 // returns null.
@@ -232,6 +234,17 @@ namespace GenerateDataBaseLibrary
                 // Reached when the first custom attribute on the credentials type is not a
                 // SqlCredentialAttribute, and after the default case above.
                 return null;
+        }
+
+        /// <summary>
+        /// Builds the connection string of a SQL Server login; the builder quotes the user name
+        /// and password, so what they hold stays their value
+        /// </summary>
+        /// <param name="credentials">the sql credentials used for the connection</param>
+        private string SqlLoginConnectionString(SqlCredentials credentials)
+        {
+            return new SqlConnectionStringBuilder { DataSource = ServerName, InitialCatalog = "master", IntegratedSecurity = false,
+                UserID = credentials.UserName ?? string.Empty, Password = credentials.Password ?? string.Empty }.ConnectionString;
         }
 
         /// <summary>

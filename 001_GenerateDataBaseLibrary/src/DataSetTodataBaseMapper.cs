@@ -41,7 +41,8 @@ namespace GenerateDataBaseLibrary
         /// </summary>
         public DataSetToDataBaseMapper() {}
 
-        StringBuilder requestBuilder;
+        // Each build empties and refills it.
+        StringBuilder requestBuilder = new StringBuilder();
         SqlConnection connection;
         SqlCommand command;
 
@@ -50,19 +51,17 @@ namespace GenerateDataBaseLibrary
         /// </summary>
         /// <param name="servername">The SQL Server name or instance name where to build the data base</param>
         /// <param name="databasename"> The name of the SQL Server Database name</param>
-        /// <param name="credentials">Sql credential if any</param>
+        /// <param name="credentials">Sql credential if any; without them Windows sign-in is used</param>
         public DataSetToDataBaseMapper(string servername, string databasename, SqlCredentials credentials = null)
         {
-            // Each build empties and refills it.
-            requestBuilder = new StringBuilder();
             this.DataBaseName = databasename;
             this.ServerName = servername;
-            Credentials = credentials;
+            Credentials = credentials ?? new SqlCredentials();
 
             // Because this class is designed to support possible extension outside its base implementation,
             // we need to put in here the credential configuration.
             
-            connection = this.GetConnection(credentials);
+            connection = this.GetConnection(Credentials);
             
             // Checks whether a database exists with the same name provided
             String askDataBaseSql = String.Format("USE [master]  IF OBJECT_ID(N'[{0}]',N'U') IS NULL CREATE DATABASE [{1}] ", EscapeLiteral(EscapeName(this.DataBaseName)), EscapeName(this.DataBaseName));
@@ -191,6 +190,11 @@ namespace GenerateDataBaseLibrary
         {
 
            requestBuilder.AppendLine(string.Format("USE [{0}]\n", EscapeName(DataBaseName)));
+
+           // Drops the foreign keys that this script adds, so that the tables they reference can be
+           // dropped when the script runs again.
+           foreach (DataRelation re in dataset.Relations)
+                requestBuilder.AppendLine(string.Format("IF OBJECT_ID (N'[FK_{0}]', N'F') IS NOT NULL\nALTER TABLE [{1}] DROP CONSTRAINT [FK_{2}]\n", EscapeLiteral(EscapeName(re.RelationName)), EscapeName(re.ChildTable.TableName), EscapeName(re.RelationName)));
                        
            foreach (DataTable dataTable in dataset.Tables)
                 {
@@ -208,9 +212,9 @@ namespace GenerateDataBaseLibrary
                                 requestBuilder.AppendLine(string.Format("\t[{0}] {1} \n", EscapeName(dataColumn.ColumnName), DataTypeMappertHelper(dataColumn.DataType.Name)));
                             
                         }
-                    // The first column of each table becomes the primary key, whatever
-                    // DataTable.PrimaryKey says; a table with no columns throws here.
-                    requestBuilder.AppendLine(string.Format("\tPRIMARY KEY([{0}]) ", EscapeName(dataTable.Columns[0].ColumnName)));
+                    // The primary key is DataTable.PrimaryKey or, when it has none, the first column;
+                    // a table with no columns throws here.
+                    requestBuilder.AppendLine(string.Format("\tPRIMARY KEY({0}) ", ColumnList(dataTable.PrimaryKey.Length > 0 ? dataTable.PrimaryKey : new[] { dataTable.Columns[0] })));
                     requestBuilder.AppendLine(")\n");   
                 }
         }
@@ -224,13 +228,10 @@ namespace GenerateDataBaseLibrary
             foreach (DataRelation re in dataset.Relations)
             {
                  requestBuilder.AppendLine(string.Format("ALTER TABLE [{0}] ADD CONSTRAINT ", EscapeName(re.ChildTable.TableName)));
-                 // The constraint name is built from the child column name only, so two relations
-                 // on columns of the same name produce the same constraint name.
-                 requestBuilder.AppendLine(string.Format(" [FK_{0}] ", EscapeName(re.ChildKeyConstraint.Columns[0].ColumnName)));
-                 requestBuilder.AppendLine(string.Format(" FOREIGN KEY ([{0}]) ", EscapeName(re.ChildKeyConstraint.Columns[0].ColumnName)));
-                 // Only the first column of each key is used, so multi-column keys map to a
-                 // single-column foreign key.
-                 requestBuilder.AppendLine(string.Format(" REFERENCES [{0}] ([{1}]) ", EscapeName(re.ParentTable.TableName), EscapeName(re.ParentKeyConstraint.Columns[0].ToString())));
+                 // The constraint is named after the relation, whose name is unique in the dataset.
+                 requestBuilder.AppendLine(string.Format(" [FK_{0}] ", EscapeName(re.RelationName)));
+                 requestBuilder.AppendLine(string.Format(" FOREIGN KEY ({0}) ", ColumnList(re.ChildColumns)));
+                 requestBuilder.AppendLine(string.Format(" REFERENCES [{0}] ({1}) ", EscapeName(re.ParentTable.TableName), ColumnList(re.ParentColumns)));
 
             }
         }
@@ -251,9 +252,15 @@ namespace GenerateDataBaseLibrary
                     break;
                 case "Byte": sqldatatype = "tinyint";
                     break;
+                case "Byte[]": sqldatatype = "varbinary(max)";
+                    break;
+                case "Char": sqldatatype = "nchar(1)";
+                    break;
                 case "DateTime": sqldatatype = "datetime";
                     break;
-                case "Decimal": sqldatatype = "decimal";
+                case "DateTimeOffset": sqldatatype = "datetimeoffset";
+                    break;
+                case "Decimal": sqldatatype = "decimal(38, 18)";
                     break;
                 case "Double": sqldatatype = "float";
                     break;
@@ -269,9 +276,19 @@ namespace GenerateDataBaseLibrary
                     break;
                 case "Money": sqldatatype = "money";
                     break;
+                case "SByte": sqldatatype = "smallint";
+                    break;
                 case "Single": sqldatatype = "real";
                     break;
-                case "String": sqldatatype = "nvarchar";
+                case "String": sqldatatype = "nvarchar(4000)";
+                    break;
+                case "TimeSpan": sqldatatype = "time";
+                    break;
+                case "UInt16": sqldatatype = "int";
+                    break;
+                case "UInt32": sqldatatype = "bigint";
+                    break;
+                case "UInt64": sqldatatype = "decimal(20, 0)";
                     break;
                 case "Xml": sqldatatype = "xml";
                     break;
@@ -289,6 +306,16 @@ namespace GenerateDataBaseLibrary
         {
             // Doubles closing brackets so a name stays inside [ ]; e.g. "a]b" becomes "a]]b".
             return name == null ? null : name.Replace("]", "]]");
+        }
+
+        /// <summary>
+        /// Lists columns as escaped names between square brackets, separated by commas
+        /// </summary>
+        /// <param name="columns">The columns of a key</param>
+        /// <returns>The column list</returns>
+        private static string ColumnList(DataColumn[] columns)
+        {
+            return string.Join(", ", Array.ConvertAll(columns, column => "[" + EscapeName(column.ColumnName) + "]"));
         }
 
         /// <summary>

@@ -129,7 +129,7 @@ namespace GenerateDataBaseLibrary
          /// <summary>
          ///  Constructor
          /// </summary>
-         public SqlCredentialException(string message):base("Somme of the parameters shoudn't be empty")
+         public SqlCredentialException(string message):base(message)
         {}
     }
 

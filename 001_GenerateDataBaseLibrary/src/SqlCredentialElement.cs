@@ -8,17 +8,13 @@ namespace GenerateDataBaseLibrary
     public class SqlCredentialElement : ConfigurationElement
     {
         /// <summary>
-        /// Never assigned, so every instance returns 0 as its hash code.
-        /// </summary>
-        private int hash;
-
-        /// <summary>
         /// Provides a hash code for storing this element 
         /// </summary>
         public override int GetHashCode()
         {
-            // Used as the collection key, so all elements share the same key.
-            return this.hash;
+            // Used as the collection key; the base hash is made from the element's values, so
+            // elements of different credentials have different keys.
+            return base.GetHashCode();
         }
 
         /// <summary>

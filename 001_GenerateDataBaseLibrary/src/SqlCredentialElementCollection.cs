@@ -3,8 +3,8 @@ namespace GenerateDataBaseLibrary
     using System.Configuration;
 
     /// <summary>
-    /// Elements are keyed by GetHashCode, which is 0 for every element, so the collection treats
-    /// any two as having the same key.
+    /// Elements are keyed by GetHashCode, which is made from their values, so the collection treats
+    /// two elements of the same credentials as having the same key.
     /// </summary>
     [ConfigurationCollection(typeof(SqlCredentialElement))]
     public class SqlCredentialElementCollection : ConfigurationElementCollection

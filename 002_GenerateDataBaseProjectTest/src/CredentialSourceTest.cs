@@ -1,5 +1,6 @@
 namespace GenerateDataBaseProjectTest
 {
+    using System;
     using System.IO;
     using System.Windows.Forms;
     using GenerateDataBaseLibrary;
@@ -29,19 +30,31 @@ namespace GenerateDataBaseProjectTest
             string log = StandIn.LogOf(() =>
                 Assert.IsTrue(new DataSetToDataBaseMapper(StandIn.Server, "Configured", new ConfigFileCredentials()).GenerateFrom(new DataSet1())));
             StringAssert.StartsWith(log, "LOGIN user appuser");
+
+            // Without a credentialsection the sqlcredential section gives the account.
+            string config = Path.GetTempFileName();
+            File.WriteAllText(config, File.ReadAllText(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile).Replace("credentialsection", "sqlcredential"));
+            AppDomain domain = AppDomain.CreateDomain("sqlcredential", null,
+                new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
+            log = StandIn.LogOf(() => domain.DoCallBack(MapWithConfigFileCredentials));
+            AppDomain.Unload(domain);
+            File.Delete(config);
+            StringAssert.StartsWith(log, "LOGIN user appuser");
         }
 
         [TestMethod]
         public void WindowPromptSignsInWithWhatWasTyped()
         {
-            string log = StandIn.LogOf(() => Assert.IsTrue(Prompted("secret").GenerateFrom(new DataSet1())));
+            string log = StandIn.LogOf(() => Assert.IsTrue(Prompted("appuser", "secret").GenerateFrom(new DataSet1())));
             StringAssert.StartsWith(log, "LOGIN user appuser");
+            log = StandIn.LogOf(() => Assert.IsTrue(Prompted("o'neil", "se;cret").GenerateFrom(new DataSet1())));
+            StringAssert.StartsWith(log, "LOGIN user o'neil");
         }
 
         [TestMethod]
         public void WrongPasswordGivesFalse()
         {
-            string log = StandIn.LogOf(() => Assert.IsFalse(Prompted("wrong").GenerateFrom(new DataSet1())));
+            string log = StandIn.LogOf(() => Assert.IsFalse(Prompted("appuser", "wrong").GenerateFrom(new DataSet1())));
             StringAssert.Contains(log, "LOGIN FAILED user appuser");
         }
 
@@ -49,7 +62,7 @@ namespace GenerateDataBaseProjectTest
         public void StorageFileSignsInWithTheStoredAccount()
         {
             string path = Path.GetTempFileName();
-            File.WriteAllText(path, "appuser;secret");
+            File.WriteAllText(path, "appuser;secret\n");
             StandIn.WhenOpened<FileStorageForm>(form =>
             {
                 form.Controls["txtFileStorage"].Text = path;
@@ -64,18 +77,25 @@ namespace GenerateDataBaseProjectTest
         [TestMethod]
         public void EmptyPathsRaiseSqlCredentialException()
         {
-            Assert.ThrowsException<SqlCredentialException>(() =>
+            var exception = Assert.ThrowsException<SqlCredentialException>(() =>
                 new DataSetToDataBaseMapper(StandIn.Server, "Configured", new EmptyConfigFileCredentials()));
+            Assert.AreEqual("Configuation file path should be set", exception.Message);
             StandIn.WhenOpened<FileStorageForm>(form => form.Close());
-            Assert.ThrowsException<SqlCredentialException>(() =>
+            exception = Assert.ThrowsException<SqlCredentialException>(() =>
                 new DataSetToDataBaseMapper(StandIn.Server, "Stored", new StorageFileCredentials()));
+            Assert.AreEqual("File storage path should set", exception.Message);
         }
 
-        private static DataSetToDataBaseMapper Prompted(string password)
+        private static void MapWithConfigFileCredentials()
+        {
+            Assert.IsTrue(new DataSetToDataBaseMapper(StandIn.Server, "Configured", new ConfigFileCredentials()).GenerateFrom(new DataSet1()));
+        }
+
+        private static DataSetToDataBaseMapper Prompted(string user, string password)
         {
             StandIn.WhenOpened<PromptForm>(form =>
             {
-                form.Controls["txtUser"].Text = "appuser";
+                form.Controls["txtUser"].Text = user;
                 form.Controls["txtPassword"].Text = password;
                 ((Button)form.Controls["btnCredentials"]).PerformClick();
             });

@@ -29,5 +29,21 @@ namespace GenerateDataBaseProjectTest
             Assert.AreEqual(1, Regex.Matches(script, @"CREATE TABLE \[Order\]").Count, script);
             Assert.AreEqual(1, Regex.Matches(script, @"USE \[Saved\]").Count, script);
         }
+
+        [TestMethod]
+        public void MapperMadeWithoutAServerSavesTheScript()
+        {
+            File.Delete("Unconnected.txt");
+            Assert.IsTrue(new UnconnectedMapper().SaveTextQuery(new DataSet1()));
+            StringAssert.Contains(File.ReadAllText("Unconnected.txt"), "CREATE TABLE [Order]");
+        }
+
+        private class UnconnectedMapper : DataSetToDataBaseMapper
+        {
+            public UnconnectedMapper()
+            {
+                DataBaseName = "Unconnected";
+            }
+        }
     }
 }

@@ -14,9 +14,10 @@ namespace GenerateDataBaseProjectTest
                 Microsoft.VisualStudio.TestTools.UnitTesting.Assert.IsTrue(mapper.GenerateFrom(dataSet));
             });
             StandIn.AssertInOrder(log, "LOGIN integrated", "USE [master]", "CREATE DATABASE [DataBase]",
-                "BATCH USE [DataBase]", "CREATE TABLE [Customer]", "PRIMARY KEY([CustomerId])",
-                "CREATE TABLE [Order]", "PRIMARY KEY([OrderId])",
-                "ALTER TABLE [Order] ADD CONSTRAINT", "FOREIGN KEY ([CustomerId])", "REFERENCES [Customer] ([CustomerId])");
+                "BATCH USE [DataBase]", "ALTER TABLE [Order] DROP CONSTRAINT [FK_CustomerOrder]",
+                "CREATE TABLE [Customer]", "[Name] nvarchar(4000)", "PRIMARY KEY([CustomerId])",
+                "CREATE TABLE [Order]", "[Total] decimal(38, 18)", "PRIMARY KEY([OrderId])",
+                "ALTER TABLE [Order] ADD CONSTRAINT", "[FK_CustomerOrder]", "FOREIGN KEY ([CustomerId])", "REFERENCES [Customer] ([CustomerId])");
         }
     }
 }
