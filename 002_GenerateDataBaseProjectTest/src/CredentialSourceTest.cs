@@ -27,8 +27,7 @@ namespace GenerateDataBaseProjectTest
         [TestMethod]
         public void ConfigFileSignsInWithTheConfiguredAccount()
         {
-            string log = StandIn.LogOf(() =>
-                Assert.IsTrue(new DataSetToDataBaseMapper(StandIn.Server, "Configured", new ConfigFileCredentials()).GenerateFrom(new DataSet1())));
+            string log = StandIn.LogOf(MapWithConfigFileCredentials);
             StringAssert.StartsWith(log, "LOGIN user appuser");
 
             // Without a credentialsection the sqlcredential section gives the account.
