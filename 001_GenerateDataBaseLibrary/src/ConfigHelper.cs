@@ -7,7 +7,7 @@ namespace GenerateDataBaseLibrary
     /// <summary>
     /// ConfigurationHelper
     /// </summary>
-    internal class ExplotationTier
+    internal class ConfigHelper
     {
         /// <summary>
         /// Creates a test config file
