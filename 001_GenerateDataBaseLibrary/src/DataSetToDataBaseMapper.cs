@@ -132,7 +132,7 @@ namespace GenerateDataBaseLibrary
         {
             bool result = false;
             var query = this.BuildRequestFromDataSet(dataset);
-            // A new connection is taken each call; with the flag already set no prompt or file
+            // A new connection is taken each call; with the credentials already retrieved no prompt or file
             // read happens again.
             connection =  GetConnection(Credentials);
             

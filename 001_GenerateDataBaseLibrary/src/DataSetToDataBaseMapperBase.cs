@@ -11,11 +11,11 @@ namespace GenerateDataBaseLibrary
     /// </summary>
     public abstract class DataSetToDataBaseMapperBase : IDataSetToDataBaseMapper
     {
-        PromptForm form;
-        FileStorageForm sform;
-        TextBox field1;
-        TextBox field2;
-        bool flag = false;
+        PromptForm promptForm;
+        FileStorageForm storageForm;
+        TextBox userBox;
+        TextBox passwordBox;
+        bool credentialsRetrieved = false;
 
         /// <summary>
         /// The name of the SQL Server connection
@@ -112,10 +112,10 @@ namespace GenerateDataBaseLibrary
 
             // The attribute is read from the runtime type of the credentials, so a subclass
             // carrying its own SqlCredentialAttribute chooses the mode and source.
-            object[] objCustumAttributes = credentials.GetType().GetCustomAttributes(true);
-            if (objCustumAttributes[0] is SqlCredentialAttribute)
+            object[] customAttributes = credentials.GetType().GetCustomAttributes(true);
+            if (customAttributes[0] is SqlCredentialAttribute)
             {
-                SqlCredentialAttribute sqAttr = objCustumAttributes[0] as SqlCredentialAttribute;
+                SqlCredentialAttribute sqAttr = customAttributes[0] as SqlCredentialAttribute;
 
                 // Every branch connects to master, because the target database may not exist yet
                 // when the connection is first opened.
@@ -125,30 +125,30 @@ namespace GenerateDataBaseLibrary
                         return new SqlConnection(string.Format("Data Source={0};Initial Catalog=master;Integrated Security=true;", this.ServerName));
 
                     case CredentialMode.SqlSever:
-                        objCustumAttributes = credentials.GetType().GetCustomAttributes(true);
+                        customAttributes = credentials.GetType().GetCustomAttributes(true);
 
                         switch (sqAttr.CredentialSource)
                         {
                             case CredentialSource.WindowPrompt:
-                                // The flag is set after the first SQL Server login lookup, so
+                                // credentialsRetrieved is set after the first SQL Server login lookup, so
                                 // later calls on this instance reuse the stored credentials
                                 // without a new prompt or file read.
-                                if (!flag)
+                                if (!credentialsRetrieved)
                                 {
-                                    form = new PromptForm();
+                                    promptForm = new PromptForm();
                                     // The button is looked up by control name, so renaming it in
                                     // PromptForm breaks this lookup.
-                                    Button button = (form.Controls["btnCredentials"]) as Button;
-                                    button.Click += new EventHandler(button_Click);
+                                    Button credentialsButton = (promptForm.Controls["btnCredentials"]) as Button;
+                                    credentialsButton.Click += new EventHandler(credentialsButton_Click);
 
                                     //Show modal dialog
-                                    form.ShowDialog();
+                                    promptForm.ShowDialog();
                                 }
-                                flag = true;
+                                credentialsRetrieved = true;
                                 return new SqlConnection(SqlLoginConnectionString(credentials));
 
                             case CredentialSource.ConfigFile:
-                                if (!flag)
+                                if (!credentialsRetrieved)
                                 {
                                     // A path equal to string.Empty stops here; a null path passes
                                     // this check.
@@ -174,23 +174,23 @@ namespace GenerateDataBaseLibrary
                                     // section exists, overwrites the values just read.
                                     var configuation = SetCredentialsFromConfigFile(credentials);
                                 }
-                                flag = true;
+                                credentialsRetrieved = true;
                                 return new SqlConnection(SqlLoginConnectionString(credentials));
 
                             case CredentialSource.StorageFile:
-                                if (!flag)
+                                if (!credentialsRetrieved)
                                 {
-                                    sform = new FileStorageForm();
+                                    storageForm = new FileStorageForm();
                                     // Found by control name on FileStorageForm; the handler fills
                                     // the path box and closes the dialog.
-                                    Button sbutton = (sform.Controls["btnBrowse"]) as Button;
-                                    sbutton.Click += new System.EventHandler(sbutton_Click);
+                                    Button browseButton = (storageForm.Controls["btnBrowse"]) as Button;
+                                    browseButton.Click += new System.EventHandler(browseButton_Click);
 
                                     //Show modal dialog
-                                    sform.ShowDialog();
+                                    storageForm.ShowDialog();
 
                                     //Storing value from user input
-                                    sqAttr.FileStorage= sform.FileStorage;
+                                    sqAttr.FileStorage= storageForm.FileStorage;
 
                                     //Initializing the separator
                                     sqAttr.Separator = new char[]{';', ' ', ',', ':', '.', '|', '/', '\\', '-'};
@@ -215,7 +215,7 @@ namespace GenerateDataBaseLibrary
                                     }
                                     RetrieveCredentialsFromFile(sqAttr.FileStorage, sqAttr.Separator);
                                 }
-                                flag = true;
+                                credentialsRetrieved = true;
                                 return new SqlConnection(SqlLoginConnectionString(credentials));
                             default:
                                 // For an unlisted source these values are set and the method then
@@ -286,19 +286,19 @@ namespace GenerateDataBaseLibrary
         }
 
         /// <summary>
-        /// Event listener bound to button button 
+        /// Event listener bound to the credentials button 
         /// </summary>
         /// <param name="sender">an instance of [form] calss to retrieve inputs</param>
         /// <param name="args">EventArgs content</param>
-        private void button_Click(object sender, EventArgs args)
+        private void credentialsButton_Click(object sender, EventArgs args)
         {
-            field1 = (form.Controls["txtUser"]) as TextBox;
-            field2 = (form.Controls["txtPassword"]) as TextBox;
+            userBox = (promptForm.Controls["txtUser"]) as TextBox;
+            passwordBox = (promptForm.Controls["txtPassword"]) as TextBox;
             // The closing handler is attached just before Close, so it runs once, when the button
             // closes the form.
-            form.FormClosing += new FormClosingEventHandler(form_Closing);
-            form.Close();
-            form.Dispose();
+            promptForm.FormClosing += new FormClosingEventHandler(form_Closing);
+            promptForm.Close();
+            promptForm.Dispose();
         }
 
         /// <summary>
@@ -316,8 +316,8 @@ namespace GenerateDataBaseLibrary
                     args.Cancel = true;
 
                 // Sets the sql paramr
-                credentials.UserName = field1.Text;
-                credentials.Password = field2.Text;
+                credentials.UserName = userBox.Text;
+                credentials.Password = passwordBox.Text;
             }
         }
 
@@ -326,7 +326,7 @@ namespace GenerateDataBaseLibrary
         /// </summary>
         /// <param name="sender">object triggering the event</param>
         /// <param name="args">event arguments</param>
-        private void sbutton_Click(object sender, EventArgs args)
+        private void browseButton_Click(object sender, EventArgs args)
         {
             OpenFileDialog ofd = new OpenFileDialog();
             // Sets the initial file name field of the dialog to *.txt.
@@ -334,13 +334,13 @@ namespace GenerateDataBaseLibrary
 
             if (ofd.ShowDialog() == DialogResult.OK)
             {
-                TextBox textbx = (sform.Controls["txtFileStorage"]) as TextBox;
-                textbx.Text = ofd.FileName;
-                sform.FileStorage = textbx.Text;
+                TextBox textBox = (storageForm.Controls["txtFileStorage"]) as TextBox;
+                textBox.Text = ofd.FileName;
+                storageForm.FileStorage = textBox.Text;
             }
             // Closes the storage form even when the dialog is cancelled, so the path box keeps its
             // earlier value.
-            sform.Close();
+            storageForm.Close();
         }
     }
 }
