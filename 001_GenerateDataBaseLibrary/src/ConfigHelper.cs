@@ -55,8 +55,7 @@ namespace GenerateDataBaseLibrary
         public static T LoadConfiguration<T>(string configurationName) where T : ConfigurationSection
         {
             var configObject = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            var section = (T) configObject.GetSection(configurationName);
-            return section;
+            return (T) configObject.GetSection(configurationName);
         }
     }
 
@@ -80,9 +79,7 @@ namespace GenerateDataBaseLibrary
         [ConfigurationProperty("vendor", IsRequired =true)]
         public VendorElement Vendor
         {
-            get { var vendorElement = (VendorElement) this["vendor"];
-                  return vendorElement;
-            }
+            get { return (VendorElement) this["vendor"]; }
         }
     }
     
@@ -106,9 +103,7 @@ namespace GenerateDataBaseLibrary
         [ConfigurationProperty("setting", IsRequired =true)]
         public SettingElement Config
         {
-            get { var setting = (SettingElement) this["setting"];
-                  return setting;
-            }
+            get { return (SettingElement) this["setting"]; }
         }
 
         protected override bool IsModified()

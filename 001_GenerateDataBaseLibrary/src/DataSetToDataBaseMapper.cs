@@ -76,11 +76,10 @@ namespace GenerateDataBaseLibrary
                 connection.Open();
 
                 command = new SqlCommand(askDataBaseSql, connection);
-                var rowaffected = command.ExecuteNonQuery();
+                command.ExecuteNonQuery();
             }
-            catch (SqlException sqlException)
+            catch (SqlException)
             {
-                string mesage = sqlException.Message;  
             }
             finally
             {
@@ -146,7 +145,7 @@ namespace GenerateDataBaseLibrary
                 // batch.
                 SqlCommand  command = new SqlCommand(query, connection);
                 connection.Open();
-                var rows = command.ExecuteNonQuery();
+                command.ExecuteNonQuery();
                 Debug.Print("Data structure has been successfully mapped");
                 result = true;
             }

@@ -172,7 +172,7 @@ namespace GenerateDataBaseLibrary
 
                                     // Runs after the section above and, when a "sqlcredential"
                                     // section exists, overwrites the values just read.
-                                    var configuation = SetCredentialsFromConfigFile(credentials);
+                                    SetCredentialsFromConfigFile(credentials);
                                 }
                                 credentialsRetrieved = true;
                                 return new SqlConnection(SqlLoginConnectionString(credentials));
@@ -256,7 +256,6 @@ namespace GenerateDataBaseLibrary
             // Opens the configuration of the running executable, not the path held by the
             // attribute.
             var configObject = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
-            var configSections = configObject.Sections;
             var credentialSectionFromConfigFile  = configObject.GetSection("sqlcredential") as SqlCredentialSection;
 
             if (credentialSectionFromConfigFile  != null)
@@ -281,8 +280,7 @@ namespace GenerateDataBaseLibrary
             var configObject = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             // A section that exists but has a different type throws InvalidCastException; a
             // missing section yields null.
-            var  section = (T)configObject.GetSection(configurationName);
-            return section;
+            return (T)configObject.GetSection(configurationName);
         }
 
         /// <summary>

@@ -13,9 +13,7 @@ namespace GenerateDataBaseLibrary
          [ConfigurationProperty("cfgfilestorage")]
         public string CfgFileStorage
         {
-            get 
-            { var parameters  = (string) this["cfgfilestorage"];
-                return parameters; }
+            get { return (string) this["cfgfilestorage"]; }
             set
             { 
                 this["cfgfilestorage"] = value; }
@@ -27,8 +25,7 @@ namespace GenerateDataBaseLibrary
         [ConfigurationProperty("filestorage")]
         public string FileStorage
         {
-            get { var parameters  = (string) this["filestorage"];
-                return parameters; }
+            get { return (string) this["filestorage"]; }
             set
             { this["filestorage"] = value; }
         }
@@ -41,8 +38,7 @@ namespace GenerateDataBaseLibrary
         {
             // The unboxing cast to char depends on the stored value being a char, as the property
             // type declares.
-            get { var parameters  = (char) this["separator"]; 
-                return parameters; }
+            get { return (char) this["separator"]; }
             set
             { this["separator"] = value; }
         }

@@ -23,10 +23,7 @@ namespace GenerateDataBaseLibrary
         [ConfigurationProperty("username", DefaultValue="sa", IsRequired=true)]
         public string UserName
         {
-            get
-            { var credential = (string) this["username"];
-              return credential;
-            }
+            get { return (string) this["username"]; }
 
             set { this["username"] = value; }
         }
@@ -37,9 +34,7 @@ namespace GenerateDataBaseLibrary
         [ConfigurationProperty("password", DefaultValue="")]
         public string Password
         {
-            get { var credential  = (string) this["password"];
-                  return credential;
-            }
+            get { return (string) this["password"]; }
 
             set { this["password"] = value; }
         }
@@ -52,8 +47,7 @@ namespace GenerateDataBaseLibrary
         {
             get
             {
-                var storage = (string)this["filestorage"];
-                return storage;
+                return (string)this["filestorage"];
             }
 
             set { this["filestorage"] = value; }

@@ -15,9 +15,7 @@ namespace GenerateDataBaseLibrary
         {
             // The element is required, so reading a file section without it raises a configuration
             // error instead of returning defaults.
-            get {  var credentials = (SqlCredentialElement) this["sqlcredential"];
-                return credentials;  
-            }
+            get { return (SqlCredentialElement) this["sqlcredential"]; }
             
             set { this["sqlcredential"] = value; }
         }
