@@ -125,8 +125,6 @@ namespace GenerateDataBaseLibrary
                         return new SqlConnection(string.Format("Data Source={0};Initial Catalog=master;Integrated Security=true;", this.ServerName));
 
                     case CredentialMode.SqlSever:
-                        customAttributes = credentials.GetType().GetCustomAttributes(true);
-
                         switch (sqAttr.CredentialSource)
                         {
                             case CredentialSource.WindowPrompt:

@@ -29,7 +29,7 @@ namespace GenerateDataBaseLibrary
 
         protected override object GetElementKey(ConfigurationElement element)
         {
-            return (element as SqlCredentialElement).GetHashCode();
+            return element.GetHashCode();
         }
 
         protected override ConfigurationElement CreateNewElement()
