@@ -8,16 +8,6 @@ namespace GenerateDataBaseLibrary
     public class SqlCredentialElement : ConfigurationElement
     {
         /// <summary>
-        /// Provides a hash code for storing this element 
-        /// </summary>
-        public override int GetHashCode()
-        {
-            // Used as the collection key; the base hash is made from the element's values, so
-            // elements of different credentials have different keys.
-            return base.GetHashCode();
-        }
-
-        /// <summary>
         /// User name elements
         /// </summary>
         [ConfigurationProperty("username", DefaultValue="sa", IsRequired=true)]
